@@ -62,8 +62,9 @@ namespace Process
                 // Unknown names are ignored; removing the entry frees the name for reuse.
                 if (threads.ContainsKey(name))
                 {
-                    threads[name].Abort();
+                    Thread t = threads[name];
                     threads.Remove(name);
+                    t.Abort();
                 }
             }
         }
